@@ -272,6 +272,56 @@ namespace MelroVik
             }
         }
 
+        /// <summary>
+        /// 文书比对：选择另一份文书，复制到临时目录后在Word中打开，两份文书中对方没有的段落标记为黄色
+        /// </summary>
+        private void CompareWordTest()
+        {
+            try
+            {
+                Document activeDoc = Globals.ThisAddIn.wordapp.ActiveDocument;
+                OpenFileDialog fileDialog = new OpenFileDialog();
+                fileDialog.Title = "选择比对文书";
+                fileDialog.Filter = "Word文档|*.docx;*.doc";
+                if (fileDialog.ShowDialog() != DialogResult.OK)
+                {
+                    return;
+                }
+                tmRecord = fileDialog.FileName;
+                //比对标记只在复制的文书上，不影响原文件
+                string comparePath = SysConfigInfo.TempFileComparePath + Path.GetFileName(tmRecord);
+                File.Copy(tmRecord, comparePath);
+                SysConfigInfo.AddDebugLog("CompareWordTest---tmRecord=" + tmRecord + " comparePath=" + comparePath);
+                TmpCompareDoc = Globals.ThisAddIn.Application.Documents.Open(comparePath);
+
+                //清除上次比对的标记
+                ClearOriginHighlight(activeDoc);
+                MarkDifferentParagraphs(activeDoc, TmpCompareDoc);
+                MarkDifferentParagraphs(TmpCompareDoc, activeDoc);
+            }
+            catch (Exception ex)
+            {
+                SysConfigInfo.AddErrorLog("CompareWordTest Error!" + ex);
+            }
+        }
+
+        /// <summary>
+        /// doc 中 other 没有的段落（Word 文本中每段以 '\r' 结尾）标记为黄色
+        /// </summary>
+        private void MarkDifferentParagraphs(Document doc, Document other)
+        {
+            List<string> otherParagraphs = other.Content.Text.Split('\r').ToList();
+            int start = 0;
+            foreach (string paragraph in doc.Content.Text.Split('\r'))
+            {
+                if (paragraph.Length > 0 && !otherParagraphs.Contains(paragraph))
+                {
+                    doc.Range(start, start + paragraph.Length).HighlightColorIndex = WdColorIndex.wdYellow;
+                }
+                start += paragraph.Length + 1;
+            }
+        }
+
         private void btnxzmb_Click(object sender, RibbonControlEventArgs e)
         {
             if (string.IsNullOrEmpty(CheckIsLogin())) return;

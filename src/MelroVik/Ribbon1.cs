@@ -7,6 +7,12 @@ namespace MelroVik
         /// </summary>
         private System.ComponentModel.IContainer components;
 
+        public Ribbon1()
+            : base()
+        {
+            InitializeComponent();
+        }
+
         /// <summary>
         /// 清理所有正在使用的资源。
         /// </summary>
