@@ -20,6 +20,7 @@ namespace MelroVik.Tests
     {
         public const string Token = "token-a";
         public const string User = "张三";
+        public const string OtherToken = "token-b";
         public static readonly string ServiceUrl = "http://127.0.0.1:18090";
         public static readonly string Dir = AppDomain.CurrentDomain.BaseDirectory;
         private static Control invoker;
@@ -30,7 +31,7 @@ namespace MelroVik.Tests
         /// </summary>
         private static void Start()
         {
-            new ServiceStandIn(18090, new Dictionary<string, string> { { Token, User } }).Start();
+            new ServiceStandIn(18090, new Dictionary<string, string> { { Token, User }, { OtherToken, "李四" } }).Start();
             Control control = null;
             ManualResetEvent ready = new ManualResetEvent(false);
             Thread ui = new Thread(() =>

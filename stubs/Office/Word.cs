@@ -148,7 +148,7 @@ namespace Microsoft.Office.Interop.Word
             ref object WritePasswordTemplate, ref object Format, ref object Encoding, ref object Visible, ref object OpenAndRepair,
             ref object DocumentDirection, ref object NoEncodingDialog, ref object XMLTransform)
         {
-            string path = Path.GetFullPath((string)FileName);
+            string path = Docx.FullPath((string)FileName);
             // 已打开的文件只激活，与 Word 相同
             WordDocument doc = items.FirstOrDefault(d => d.FullName == path);
             if (doc != null)
@@ -234,7 +234,7 @@ namespace Microsoft.Office.Interop.Word
             ref object SaveNativePictureFormat, ref object SaveFormsData, ref object SaveAsAOCELetter, ref object Encoding,
             ref object InsertLineBreaks, ref object AllowSubstitutions, ref object LineEnding, ref object AddBiDiMarks)
         {
-            string path = Path.GetFullPath((string)FileName);
+            string path = Docx.FullPath((string)FileName);
             Docx.Write(path, Text.TrimEnd('\r').Split('\r'));
             FullName = path;
             Name = Path.GetFileName(path);
@@ -277,6 +277,14 @@ namespace Microsoft.Office.Interop.Word
     public static class Docx
     {
         private const string W = "http://schemas.openxmlformats.org/wordprocessingml/2006/main";
+
+        /// <summary>
+        /// 与 Word 相同，完整路径按给出的写法保留
+        /// </summary>
+        internal static string FullPath(string path)
+        {
+            return Path.IsPathRooted(path) ? path : Path.GetFullPath(path);
+        }
 
         public static List<string> Read(string path)
         {
