@@ -98,6 +98,14 @@ namespace MelroVik.Tests
 
         public static Ribbon1 Ribbon { get { return Globals.Ribbons.Ribbon1; } }
 
+        /// <summary>
+        /// 活动文档的任务窗格（键为 文档ID_窗格标记）
+        /// </summary>
+        public static Microsoft.Office.Tools.CustomTaskPane Pane(string mark)
+        {
+            return SysConfigInfo.dicJcTaskPane[SysConfigInfo.GetGuidDStr() + "_" + mark];
+        }
+
         public static WordDocument Active { get { return (WordDocument)Globals.ThisAddIn.wordapp.ActiveDocument; } }
 
         /// <summary>
@@ -129,7 +137,12 @@ namespace MelroVik.Tests
                     FieldInfo text = form.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
                     if (text != null)
                     {
-                        messages.Add((string)text.GetValue(form));
+                        // Mono 的 WebBrowser 没有引擎，Navigate 偶尔抛出 NullReferenceException，其页面加载提示不计入
+                        string message = (string)text.GetValue(form);
+                        if (!(message.StartsWith("插件加载页面错误") && message.Contains("Object reference")))
+                        {
+                            messages.Add(message);
+                        }
                         form.Close();
                     }
                     else if (answer != null)

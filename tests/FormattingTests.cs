@@ -10,11 +10,6 @@ namespace MelroVik.Tests
 {
     public class FormattingTests
     {
-        private static CustomTaskPane Pane(string mark)
-        {
-            return SysConfigInfo.dicJcTaskPane[SysConfigInfo.GetGuidDStr() + "_" + mark];
-        }
-
         [Fact]
         public void MiddlePageButtons_SetClickTypeAndOpenOneHiddenFloatingPane()
         {
@@ -27,7 +22,7 @@ namespace MelroVik.Tests
                 foreach (var item in buttons)
                 {
                     Env.Click(item.Item1);
-                    CustomTaskPane pane = Pane("middle");
+                    CustomTaskPane pane = Env.Pane("middle");
                     Assert.Equal("中间页面", pane.Title);
                     Assert.False(pane.Visible);
                     Assert.Equal(MsoCTPDockPosition.msoCTPDockPositionFloating, pane.DockPosition);
@@ -74,7 +69,7 @@ namespace MelroVik.Tests
 
                 SysConfigInfo.ZWMBListNoSave.Clear();
                 Assert.Empty(Env.Click(Env.Ribbon.btnxzmb));
-                CustomTaskPane pane = Pane("pagemiddle");
+                CustomTaskPane pane = Env.Pane("pagemiddle");
                 Assert.Equal("选择模板", pane.Title);
                 Assert.Equal("xzmb", ((TaskPnlSys)pane.Control).GetClickType());
                 Assert.Equal("1|False", Ribbon1.defaultTempId);
@@ -111,7 +106,7 @@ namespace MelroVik.Tests
                 Env.Pump(1000);
                 Assert.True(host.Buttons[Env.Ribbon.title].Enabled);
                 Assert.Empty(Env.Click(Env.Ribbon.title));
-                CustomTaskPane pane = Pane("stylelist");
+                CustomTaskPane pane = Env.Pane("stylelist");
                 Assert.Equal("样式列表", pane.Title);
                 Assert.Equal(MsoCTPDockPosition.msoCTPDockPositionLeft, pane.DockPosition);
                 Assert.IsType<TaskPnlStyle>(pane.Control);

@@ -34,7 +34,7 @@ namespace MelroVik.Tests
                 Env.NewHost(Env.Docx("通知.docx", "第一段"));
                 Env.Click(Env.Ribbon.btnjc);
                 Env.Click(Env.Ribbon.btnjc);
-                CustomTaskPane pane = SysConfigInfo.dicJcTaskPane[SysConfigInfo.GetGuidDStr() + "_check"];
+                CustomTaskPane pane = Env.Pane("check");
                 Assert.Single(Globals.ThisAddIn.CustomTaskPanes);
                 Assert.True(pane.Visible);
                 Assert.Equal("校验结果", pane.Title);

@@ -11,11 +11,6 @@ namespace MelroVik.Tests
 {
     public class TemplateTests
     {
-        private static CustomTaskPane Pane(string mark)
-        {
-            return SysConfigInfo.dicJcTaskPane[SysConfigInfo.GetGuidDStr() + "_" + mark];
-        }
-
         [Fact]
         public void Compare_MarksTheDifferingParagraphsOfBothDocuments_ClearingEarlierMarks()
         {
@@ -45,7 +40,7 @@ namespace MelroVik.Tests
                 Env.NewHost(Env.Docx("通知.docx", "正文"));
                 Env.Click(Env.Ribbon.more);
                 Env.Click(Env.Ribbon.more);
-                CustomTaskPane pane = Pane("morestyle");
+                CustomTaskPane pane = Env.Pane("morestyle");
                 Assert.Single(Globals.ThisAddIn.CustomTaskPanes);
                 Assert.True(pane.Visible);
                 Assert.Equal(MsoCTPDockPosition.msoCTPDockPositionLeft, pane.DockPosition);
@@ -63,8 +58,8 @@ namespace MelroVik.Tests
                 Env.NewHost(Env.Docx("通知.docx", "正文"));
                 Env.Click(Env.Ribbon.more);
                 Assert.Empty(Env.Click(Env.Ribbon.btnzwmb));
-                Assert.False(Pane("morestyle").Visible);
-                Assert.Equal("zwmb", ((TaskPnlSys)Pane("middle").Control).GetClickType());
+                Assert.False(Env.Pane("morestyle").Visible);
+                Assert.Equal("zwmb", ((TaskPnlSys)Env.Pane("middle").Control).GetClickType());
 
                 SysConfigInfo.ZWMBList.Add(SysConfigInfo.GetGuidDStr());
                 Assert.Equal(new[] { "监测到当前文书已经转为模板，无法再次转为模板。\r\n 如需继续转为模板，请退出Word后重试。" }, Env.Click(Env.Ribbon.btnzwmb));
@@ -78,7 +73,7 @@ namespace MelroVik.Tests
             {
                 Env.NewHost(Env.Docx("通知.docx", "公文标题", "正文"), null, Env.OtherToken);
                 Env.Click(Env.Ribbon.more);
-                TaskPnlStyle style = (TaskPnlStyle)Pane("morestyle").Control;
+                TaskPnlStyle style = (TaskPnlStyle)Env.Pane("morestyle").Control;
                 string oldId = SysConfigInfo.GetGuidDStr();
                 SysConfigInfo.ZWMBListNoSave.Add(oldId);
 

@@ -73,6 +73,7 @@ namespace MelroVik
                 }
                 catch (Exception ex)
                 {
+                    SysConfigInfo.AddErrorLog("IniWebBrowse Error! url=" + url + " Error=" + ex);
                     MessageBox.Show("插件加载页面错误，错误原因：" + ex.Message, "错误提示");
                 }
             }
