@@ -2,7 +2,6 @@
 // 功能区只保存选项卡、组、按钮及其状态；宿主（stubs/WordHost）显示它们，并以 PerformLoad、PerformClick 引发事件。
 using System;
 using System.Collections.Generic;
-using System.ComponentModel;
 using System.Drawing;
 using System.Linq;
 using Microsoft.Office.Core;
