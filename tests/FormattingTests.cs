@@ -51,6 +51,10 @@ namespace MelroVik.Tests
                 Assert.Empty(Env.Click(Env.Ribbon.btnzdpb));
                 Assert.Equal("排版结果_通知.docx", Env.Active.Name);
                 Assert.NotEqual(first, Env.Active.FullName);
+
+                Env.NewHost(Env.Docx("关于2026.12.检查的通知.docx", "正文"));
+                Assert.Empty(Env.Click(Env.Ribbon.btnzdpb));
+                Assert.Equal("排版结果_关于2026.12.检查的通知.docx", Env.Active.Name);
             });
         }
 
@@ -81,7 +85,7 @@ namespace MelroVik.Tests
         }
 
         [Fact]
-        public void TemplateId_ReadsServiceReply_AndSetterIgnoresTheDefaultId()
+        public void TemplateId_ReadsServiceReply_AndSetterTakesTheDefaultIdAgain()
         {
             Env.Run(() =>
             {
@@ -90,7 +94,7 @@ namespace MelroVik.Tests
                 Assert.False(Ribbon1.TemplateIsUse);
                 Ribbon1.TemplateId = "7";
                 Ribbon1.TemplateId = "1";
-                Assert.Equal("7", Ribbon1.TemplateId);
+                Assert.Equal("1", Ribbon1.TemplateId);
                 Ribbon1.TemplateId = "";
                 Assert.Equal("1", Ribbon1.TemplateId);
             });

@@ -24,7 +24,7 @@ namespace MelroVik
         private static string tempId; //模板ID
         /// <summary>
         /// This is set only after a successful fetch, in the form "id|True" or "id|False". The
-        /// TemplateId setter also uses it to ignore assignments of the default id.
+        /// TemplateId setter also uses it to ignore an assignment of this combined string.
         /// </summary>
         public static string defaultTempId;//默认tempId，包含tempId与isDefault组合
         private static string templateName;   //模版名称
@@ -81,11 +81,10 @@ namespace MelroVik
             }
             set
             {
-                // An assignment is ignored when the value is a substring of defaultTempId, so the
-                // default template cannot be overwritten by itself. This is a substring test, so a
-                // shorter id that happens to occur inside the default string is ignored too. Empty
-                // or null is always accepted, which is how logout clears the cache.
-                if (!string.IsNullOrEmpty(value) && !string.IsNullOrEmpty(defaultTempId) && defaultTempId.Contains(value))
+                // Only the combined defaultTempId string itself ("id|True") is ignored, since it is
+                // not a template id. Any id, the default one included, replaces the chosen template.
+                // Empty or null is always accepted, which is how logout clears the cache.
+                if (!string.IsNullOrEmpty(value) && !string.IsNullOrEmpty(defaultTempId) && defaultTempId.Equals(value))
                     return;
                 tempId = value;
             }
@@ -204,8 +203,10 @@ namespace MelroVik
                 string paneId = SysConfigInfo.GetGuidDStr() + "_" + SysConfigInfo.MIDDLEKEY; //文档ID/2000
                 Globals.ThisAddIn.ShowSysTaskPanes(sPageUrl, paneId, "中间页面", "float", false);
             }
-            catch (System.Exception)
-            { }
+            catch (System.Exception eee)
+            {
+                SysConfigInfo.AddErrorLog("白名单管理操作Error：" + eee.Message + "  " + eee.ToString());
+            }
         }
 
         private void btnmgc_Click(object sender, RibbonControlEventArgs e)
@@ -220,8 +221,10 @@ namespace MelroVik
                 string paneId = SysConfigInfo.GetGuidDStr() + "_" + SysConfigInfo.MIDDLEKEY; //文档ID/2000
                 Globals.ThisAddIn.ShowSysTaskPanes(sPageUrl, paneId, "中间页面", "float", false);
             }
-            catch (System.Exception)
-            { }
+            catch (System.Exception eee)
+            {
+                SysConfigInfo.AddErrorLog("敏感词管理操作Error：" + eee.Message + "  " + eee.ToString());
+            }
         }
 
         private void btnfk_Click(object sender, RibbonControlEventArgs e)
@@ -429,8 +432,8 @@ namespace MelroVik
                 if (SysConfigInfo.DicStylePageList.TryGetValue(wordDocFullName, out Dictionary<string, string> dicTempPageList))
                 {
 
-                    // DicGuidStr[item] throws if a key is missing. The outer catch then swallows
-                    // the error and no pane is opened.
+                    // DicGuidStr[item] throws if a key is missing. The outer catch then logs the
+                    // error and no pane is opened.
                     foreach (var item in dicTempPageList.Keys)
                     {
                         string docID = SysConfigInfo.DicGuidStr[item].ToString();
@@ -452,7 +455,10 @@ namespace MelroVik
                 // true instead.
                 Globals.ThisAddIn.ShowStyleTaskPanes(sPageUrl, paneId, "样式列表", tmpId, tmpName, TemplateIsUse, true, true, null, "left");
             }
-            catch (Exception exx) { }
+            catch (Exception exx)
+            {
+                SysConfigInfo.AddErrorLog("更多样式操作Error：" + exx.Message + "  " + exx.ToString());
+            }
         }
         private void title_Click(object sender, RibbonControlEventArgs e)
         {
@@ -509,8 +515,10 @@ namespace MelroVik
                 string paneId = SysConfigInfo.GetGuidDStr() + "_" + SysConfigInfo.MIDDLEKEY; //文档ID/2000
                 Globals.ThisAddIn.ShowSysTaskPanes(sPageUrl, paneId, "中间页面", "float", false);
             }
-            catch (System.Exception)
-            { }
+            catch (System.Exception eee)
+            {
+                SysConfigInfo.AddErrorLog("问题反馈操作Error：" + eee.Message + "  " + eee.ToString());
+            }
         }
 
         private void btnUser_Click(object sender, RibbonControlEventArgs e)
@@ -763,7 +771,7 @@ namespace MelroVik
                     wordDoc.Application.Selection.Range.HighlightColorIndex = Word.WdColorIndex.wdAuto;
                     wordDoc.Application.Selection.SetRange(0, 0);
                     //上传文件的真实名称
-                    string sP = wordDoc.Name.Split('.')[0];
+                    string sP = Path.GetFileNameWithoutExtension(wordDoc.Name);
                     SysConfigInfo.AddDebugLog("openStyleSetFile---wordDoc.Name=" + sP);
                     string tmNames = sP;
                     string originFilePath = wordDoc.FullName;
@@ -772,7 +780,7 @@ namespace MelroVik
                     {
                         if (wordDoc.Name.Contains("."))
                         {
-                            tmNames = sP + "." + wordDoc.Name.Split('.')[1];
+                            tmNames = sP + Path.GetExtension(wordDoc.Name);
                         }
                         SysConfigInfo.AddDebugLog("openStyleSetFile---wordDoc.Name--tmNames=" + tmNames);
                     }
@@ -789,7 +797,7 @@ namespace MelroVik
                     string pngPath = SysConfigInfo.TempFileTempPath + tmNames;
                     // The upload reads from a copy, because the saved original stays open in Word.
                     System.IO.File.Copy(originFilePath, pngPath);
-                    string okFileName = HttpUtility.UrlEncode(tmNames.Split('.')[0]);
+                    string okFileName = HttpUtility.UrlEncode(Path.GetFileNameWithoutExtension(tmNames));
                     FileStream file1 = new FileStream(pngPath, FileMode.Open);
                     byte[] byteFileData = new byte[file1.Length];//根据文件大小设置缓冲字节大小  
                     // This reads the whole file into memory in one call, so the upload size is

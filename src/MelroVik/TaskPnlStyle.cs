@@ -164,7 +164,7 @@ namespace MelroVik
             // When clickType is xzmb, isDefault stays false whatever the template id is.
             if (!RibbonInfo.xzmb.ToString().Equals(ThisAddIn.clickType))
             {
-                isDefault = Ribbon1.defaultTempId.Contains(TemplateId);
+                isDefault = Ribbon1.defaultTempId.StartsWith(TemplateId + "|");
             }
             // The page's answer tells whether it is already initialised. Null becomes "" and fails
             // TryParse, as does any text other than "true" or "false", so those cases count as not
