@@ -29,7 +29,7 @@ namespace MelroVik
         public static string defaultTempId;//默认tempId，包含tempId与isDefault组合
         private static string templateName;   //模版名称
         private Microsoft.Office.Interop.Word.Document TmpCompareDoc;
-        private string tmRecord;
+        private string compareFilePath;
         public static string DefaultTypeFormatInfo{ get; set; }//默认文档格式，标题、正文等是否存在
         /// <summary>
         /// This prefix marks a file returned by auto-format. It is added at most once, so
@@ -290,11 +290,11 @@ namespace MelroVik
                 {
                     return;
                 }
-                tmRecord = fileDialog.FileName;
+                compareFilePath = fileDialog.FileName;
                 //比对标记只在复制的文书上，不影响原文件
-                string comparePath = SysConfigInfo.TempFileComparePath + Path.GetFileName(tmRecord);
-                File.Copy(tmRecord, comparePath);
-                SysConfigInfo.AddDebugLog("CompareWordTest---tmRecord=" + tmRecord + " comparePath=" + comparePath);
+                string comparePath = SysConfigInfo.TempFileComparePath + Path.GetFileName(compareFilePath);
+                File.Copy(compareFilePath, comparePath);
+                SysConfigInfo.AddDebugLog("CompareWordTest---compareFilePath=" + compareFilePath + " comparePath=" + comparePath);
                 TmpCompareDoc = Globals.ThisAddIn.Application.Documents.Open(comparePath);
 
                 //清除上次比对的标记
@@ -660,19 +660,17 @@ namespace MelroVik
 
         private void timer1_Tick(object sender, EventArgs e)
         {
-            // isLogin is true when there is no token, so every check below is inverted from its
-            // name.
-            bool isLogin = string.IsNullOrEmpty(SysConfigInfo.CurrentToken);
+            bool isLoggedOut = string.IsNullOrEmpty(SysConfigInfo.CurrentToken);
             // While logged out the cached template id is cleared on every tick, which forces a new
             // fetch after login.
-            if (isLogin) TemplateId = string.Empty;
-            btnUser.Enabled = !isLogin;
-            btnUsers.Enabled = !isLogin;
+            if (isLoggedOut) TemplateId = string.Empty;
+            btnUser.Enabled = !isLoggedOut;
+            btnUsers.Enabled = !isLoggedOut;
             string tmpLabel = string.IsNullOrEmpty(SysConfigInfo.CurrentUser) ? " 用户\r" : " " + SysConfigInfo.CurrentUser + "\r";
             btnUser.Label = tmpLabel;
             btnUsers.Label = tmpLabel;
 
-            if (!isLogin)
+            if (!isLoggedOut)
             {
                 string defaultTypeFormat = SysConfigInfo.DefaultTypeFormat;
                 bool isSelect = !string.IsNullOrEmpty(defaultTypeFormat);
@@ -771,16 +769,16 @@ namespace MelroVik
                     wordDoc.Application.Selection.Range.HighlightColorIndex = Word.WdColorIndex.wdAuto;
                     wordDoc.Application.Selection.SetRange(0, 0);
                     //上传文件的真实名称
-                    string sP = Path.GetFileNameWithoutExtension(wordDoc.Name);
-                    SysConfigInfo.AddDebugLog("openStyleSetFile---wordDoc.Name=" + sP);
-                    string tmNames = sP;
+                    string baseName = Path.GetFileNameWithoutExtension(wordDoc.Name);
+                    SysConfigInfo.AddDebugLog("openStyleSetFile---wordDoc.Name=" + baseName);
+                    string tmNames = baseName;
                     string originFilePath = wordDoc.FullName;
                     SysConfigInfo.AddDebugLog("openStyleSetFile---tmNames=" + tmNames + "---originFilePath=" + originFilePath);
                     if (File.Exists(originFilePath))
                     {
                         if (wordDoc.Name.Contains("."))
                         {
-                            tmNames = sP + Path.GetExtension(wordDoc.Name);
+                            tmNames = baseName + Path.GetExtension(wordDoc.Name);
                         }
                         SysConfigInfo.AddDebugLog("openStyleSetFile---wordDoc.Name--tmNames=" + tmNames);
                     }
@@ -791,23 +789,23 @@ namespace MelroVik
                     object fileName = originFilePath;
                     object missing = System.Reflection.Missing.Value;
 
-                    object format1 = Word.WdSaveFormat.wdFormatDocumentDefault;
+                    object format = Word.WdSaveFormat.wdFormatDocumentDefault;
                     //另存为指定路径  
-                    Globals.ThisAddIn.Application.ActiveDocument.SaveAs(ref fileName, ref format1, ref missing, ref missing, ref missing, ref missing, ref missing, ref missing, ref missing, ref missing, ref missing, ref missing, ref missing, ref missing, ref missing, ref missing);
-                    string pngPath = SysConfigInfo.TempFileTempPath + tmNames;
+                    Globals.ThisAddIn.Application.ActiveDocument.SaveAs(ref fileName, ref format, ref missing, ref missing, ref missing, ref missing, ref missing, ref missing, ref missing, ref missing, ref missing, ref missing, ref missing, ref missing, ref missing, ref missing);
+                    string uploadFilePath = SysConfigInfo.TempFileTempPath + tmNames;
                     // The upload reads from a copy, because the saved original stays open in Word.
-                    System.IO.File.Copy(originFilePath, pngPath);
-                    string okFileName = HttpUtility.UrlEncode(Path.GetFileNameWithoutExtension(tmNames));
-                    FileStream file1 = new FileStream(pngPath, FileMode.Open);
-                    byte[] byteFileData = new byte[file1.Length];//根据文件大小设置缓冲字节大小  
+                    System.IO.File.Copy(originFilePath, uploadFilePath);
+                    string encodedName = HttpUtility.UrlEncode(Path.GetFileNameWithoutExtension(tmNames));
+                    FileStream fileStream = new FileStream(uploadFilePath, FileMode.Open);
+                    byte[] byteFileData = new byte[fileStream.Length];//根据文件大小设置缓冲字节大小  
                     // This reads the whole file into memory in one call, so the upload size is
                     // limited by available memory.
-                    file1.Read(byteFileData, 0, (int)file1.Length);//使用文件阅读方法Read读取文件  
-                    file1.Close();
-                    file1.Dispose();
+                    fileStream.Read(byteFileData, 0, (int)fileStream.Length);//使用文件阅读方法Read读取文件  
+                    fileStream.Close();
+                    fileStream.Dispose();
                     MultipartForm mf = new MultipartForm();
-                    mf.AddFlie("file", okFileName, byteFileData, byteFileData.Length, Path.GetExtension(tmNames));
-                    string uploadUrl = SysConfigInfo.StrSystemIP + "/docty/styleSet/wps/autoStyleSet?token=" + SysConfigInfo.StrSystemToken + "&filename=" + okFileName + "&filetype=" + Path.GetExtension(tmNames);
+                    mf.AddFlie("file", encodedName, byteFileData, byteFileData.Length, Path.GetExtension(tmNames));
+                    string uploadUrl = SysConfigInfo.StrSystemIP + "/docty/styleSet/wps/autoStyleSet?token=" + SysConfigInfo.StrSystemToken + "&filename=" + encodedName + "&filetype=" + Path.GetExtension(tmNames);
 
                     // The reply body is written straight to disk as the formatted document.
                     byte[] data = new WebClient().PostArray(uploadUrl, mf, "POST");
@@ -859,12 +857,12 @@ namespace MelroVik
                         object pathOpen = showDocFileName;
                         object isVisible = ReadOnly;
                         object missing1 = System.Reflection.Missing.Value;
-                        object add = true;
-                        object name = true;
+                        object openAndRepair = true;
+                        object revert = true;
                         Globals.ThisAddIn.Application.Documents.Open(
                         ref pathOpen, ref missing1, ref missing1, ref missing1, ref missing1,
-                        ref missing1, ref name, ref missing1, ref missing1, ref missing1,
-                        ref missing1, ref isVisible, ref add, ref missing1, ref missing1, ref missing1);
+                        ref missing1, ref revert, ref missing1, ref missing1, ref missing1,
+                        ref missing1, ref isVisible, ref openAndRepair, ref missing1, ref missing1, ref missing1);
                     }
                 }
                 catch (Exception ex)

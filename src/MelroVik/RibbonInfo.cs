@@ -1,7 +1,7 @@
 namespace MelroVik
 {
     /// <summary>
-    /// 功能区命令，名称即 ThisAddIn.clickType 的取值；七个样式命令与 SysConfigInfo.SetDefaultStyleName 的键一致
+    /// 功能区命令，名称即 ThisAddIn.clickType 的取值；七个样式命令与 SysConfigInfo.GetDefaultStyleName 的键一致
     /// </summary>
     public enum RibbonInfo
     {

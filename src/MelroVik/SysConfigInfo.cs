@@ -531,9 +531,9 @@ namespace MelroVik
                 byte[] bytes = File.ReadAllBytes(tempFilePath);
                 // The whole file is copied into memory first, so the source file is not held open
                 // while Aspose parses it.
-                var	MD = new MemoryStream();
-                MD.Write(bytes, 0, bytes.Length);
-                Aspose.Words.Document doc = new Aspose.Words.Document(MD);
+                var memoryStream = new MemoryStream();
+                memoryStream.Write(bytes, 0, bytes.Length);
+                Aspose.Words.Document doc = new Aspose.Words.Document(memoryStream);
                 doc.Save(filepath, Aspose.Words.SaveFormat.Docx);
             }
             catch (Exception ex)
@@ -547,7 +547,7 @@ namespace MelroVik
         /// <summary>
         /// Maps a style key to its display name; an unknown key or null gives an empty string.
         /// </summary>
-        public static string SetDefaultStyleName(string sTypeName)
+        public static string GetDefaultStyleName(string sTypeName)
         {
             string res = string.Empty;
             switch (sTypeName)

@@ -291,7 +291,7 @@ namespace MelroVik
         /// </summary>
         public void SetDefaultStyle(string sTypeName)
         {
-            string param = SysConfigInfo.SetDefaultStyleName(sTypeName);
+            string param = SysConfigInfo.GetDefaultStyleName(sTypeName);
             // An empty result means the type has no default style, and the script is not called.
             if (string.IsNullOrEmpty(param))
                 return;
@@ -362,24 +362,24 @@ namespace MelroVik
                     // new folder named by CreateID, so repeated attempts never share a folder.
                     if (document == null)
                     {
-                        string path1 = SysConfigInfo.TempTrans2FilePath + SysConfigInfo.CreateID() + "/";
-                        if (!Directory.Exists(path1))
+                        string transFolder = SysConfigInfo.TempTrans2FilePath + SysConfigInfo.CreateID() + "/";
+                        if (!Directory.Exists(transFolder))
                         {
                             // 文件不存在,则创建文件夹
-                            Directory.CreateDirectory(path1);
+                            Directory.CreateDirectory(transFolder);
                         }
                         // strFilePath, filled by GetDownloadFile, is appended to the folder, so it
                         // is used as a name relative to it.
-                        string currentFilePath1 = path1 + strFilePath;
-                        if (File.Exists(currentFilePath1))
+                        string docxFilePath = transFolder + strFilePath;
+                        if (File.Exists(docxFilePath))
                         {
-                            File.Delete(currentFilePath1);
+                            File.Delete(docxFilePath);
                         }
-                        SysConfigInfo.GetDocxFile(strResult, currentFilePath1);
+                        SysConfigInfo.GetDocxFile(strResult, docxFilePath);
                         try
                         {
                             document = Globals.ThisAddIn.Application.Documents.Open(
-                                 currentFilePath1,
+                                 docxFilePath,
                                  ConfirmConversions: Type.Missing,
                                  ReadOnly: Type.Missing, //打开方式
                                  AddToRecentFiles: Type.Missing,
@@ -399,7 +399,7 @@ namespace MelroVik
                         }
                         catch (Exception lex)
                         {
-                            document = Globals.ThisAddIn.Application.Documents.OpenNoRepairDialog(currentFilePath1, ConfirmConversions: Type.Missing, ReadOnly: Type.Missing,
+                            document = Globals.ThisAddIn.Application.Documents.OpenNoRepairDialog(docxFilePath, ConfirmConversions: Type.Missing, ReadOnly: Type.Missing,
                                                                                    AddToRecentFiles: Type.Missing, PasswordDocument: Type.Missing, PasswordTemplate: Type.Missing,
                                                                                    Revert: Type.Missing, WritePasswordDocument: Type.Missing, WritePasswordTemplate: Type.Missing,
                                                                                    Format: Type.Missing, Encoding: Type.Missing, Visible: Type.Missing, OpenAndRepair: true,
@@ -503,13 +503,13 @@ namespace MelroVik
                 File.Copy(path.ToString(), currentFilePath);
                 // The encoded name is used both as the form file name and in the query string.
                 string tempname = HttpUtility.UrlEncode(tmplateName);
-                FileStream FileStream = new FileStream(currentFilePath, FileMode.Open);
-                byte[] FileByte = new byte[FileStream.Length];
-                FileStream.Read(FileByte, 0, (int)FileStream.Length);
-                FileStream.Close();
-                FileStream.Dispose();
+                FileStream fileStream = new FileStream(currentFilePath, FileMode.Open);
+                byte[] fileBytes = new byte[fileStream.Length];
+                fileStream.Read(fileBytes, 0, (int)fileStream.Length);
+                fileStream.Close();
+                fileStream.Dispose();
                 MultipartForm form = new MultipartForm();
-                form.AddFlie("file", tempname, FileByte, FileByte.Length, Path.GetExtension(currentFilePath));
+                form.AddFlie("file", tempname, fileBytes, fileBytes.Length, Path.GetExtension(currentFilePath));
                 string urlput = SysConfigInfo.StrSystemIP + "/docty/styleSet/file/userTemplate?token=" + SysConfigInfo.StrSystemToken + "&filename=" + tempname + "&filetype=" + Path.GetExtension(currentFilePath) + "&tempId=" + tmplateId;
                 // The server's reply is returned to the calling script. On any failure the method
                 // shows the message and returns an empty string.
