@@ -84,7 +84,7 @@ namespace MelroVik.Tests
                 Assert.Contains("保存成功", reply);
                 Assert.Equal("我的模板.docx", Env.Active.Name);
                 Assert.DoesNotContain(oldId, SysConfigInfo.ZWMBListNoSave);
-                Assert.Contains(oldId, SysConfigInfo.TaskPannelListHistory);
+                Assert.Contains(oldId, SysConfigInfo.TaskPanelListHistory);
                 Assert.Contains(SysConfigInfo.GetGuidDStr(), SysConfigInfo.ZWMBList);
                 Assert.Equal("true", SysConfigInfo.DicStylePageList[Env.Active.FullName].Values.Single());
                 Ribbon1.TemplateId = "";

@@ -37,7 +37,7 @@ namespace MelroVik
         /// <summary>
         /// 添加文件，文件名为 fileName + extension
         /// </summary>
-        public void AddFlie(string name, string fileName, byte[] data, int length, string extension)
+        public void AddFile(string name, string fileName, byte[] data, int length, string extension)
         {
             Write(body, "--" + boundary + "\r\nContent-Disposition: form-data; name=\"" + name + "\"; filename=\"" + fileName + extension
                 + "\"\r\nContent-Type: application/octet-stream\r\n\r\n");

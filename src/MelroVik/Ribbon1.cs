@@ -117,7 +117,7 @@ namespace MelroVik
             }
 
             //关闭之前的所有纠错窗口
-            foreach (var item in SysConfigInfo.TaskPannelListHistory)
+            foreach (var item in SysConfigInfo.TaskPanelListHistory)
             {
                 // Proofreading panes from earlier runs are closed first, so only one result pane
                 // is shown.
@@ -804,7 +804,7 @@ namespace MelroVik
                     fileStream.Close();
                     fileStream.Dispose();
                     MultipartForm mf = new MultipartForm();
-                    mf.AddFlie("file", encodedName, byteFileData, byteFileData.Length, Path.GetExtension(tmNames));
+                    mf.AddFile("file", encodedName, byteFileData, byteFileData.Length, Path.GetExtension(tmNames));
                     string uploadUrl = SysConfigInfo.StrSystemIP + "/docty/styleSet/wps/autoStyleSet?token=" + SysConfigInfo.StrSystemToken + "&filename=" + encodedName + "&filetype=" + Path.GetExtension(tmNames);
 
                     // The reply body is written straight to disk as the formatted document.

@@ -18,7 +18,7 @@ namespace MelroVik
         private static string _currentBasePath;
         private static string _logPath;
         private static string _tempFilePath;
-        public static XmlDocument _sysConfigXmlDocment;
+        public static XmlDocument _sysConfigXmlDocument;
         private static string guidStr;
         public static string serviceIP;
         public static string _currentToken;
@@ -303,7 +303,7 @@ namespace MelroVik
         /// Gets 菱角符本地sysconfig配置
         /// </summary>
         /// <value>菱角符本地sysconfig配置</value>
-        public static XmlDocument SysConfigXmlDocment
+        public static XmlDocument SysConfigXmlDocument
         {
             get
             {
@@ -311,13 +311,13 @@ namespace MelroVik
                 {
                     // The document is loaded once and reused; if SysConfig.xml is missing this
                     // returns null, and callers that call SelectSingleNode on it will then throw.
-                    if (_sysConfigXmlDocment == null
-                        || string.IsNullOrEmpty(_sysConfigXmlDocment.OuterXml))
+                    if (_sysConfigXmlDocument == null
+                        || string.IsNullOrEmpty(_sysConfigXmlDocument.OuterXml))
                     {
                         if (File.Exists(SysConfigInfo.SysConfigXml))
                         {
-                            _sysConfigXmlDocment = new XmlDocument();
-                            _sysConfigXmlDocment.Load(SysConfigInfo.SysConfigXml);
+                            _sysConfigXmlDocument = new XmlDocument();
+                            _sysConfigXmlDocument.Load(SysConfigInfo.SysConfigXml);
                         }
                     }
                 }
@@ -325,9 +325,9 @@ namespace MelroVik
                 {
                     throw;
                 }
-                return _sysConfigXmlDocment;
+                return _sysConfigXmlDocument;
             }
-            set { _sysConfigXmlDocment = value; }
+            set { _sysConfigXmlDocument = value; }
         }
 
         /// <summary>
@@ -343,7 +343,7 @@ namespace MelroVik
             if (!string.IsNullOrEmpty(SysConfigInfo.StrSystemIP))
             {
                 string route = string.Empty;
-                var node = SysConfigInfo.SysConfigXmlDocment.SelectSingleNode("//tab[@name='jc']/button[@id='btnjc']/@route");
+                var node = SysConfigInfo.SysConfigXmlDocument.SelectSingleNode("//tab[@name='jc']/button[@id='btnjc']/@route");
                 if (node != null)
                 {
                     route = node.Value;
@@ -359,7 +359,7 @@ namespace MelroVik
             if (!string.IsNullOrEmpty(SysConfigInfo.StrSystemIP))
             {
                 string route = string.Empty;
-                var node = SysConfigInfo.SysConfigXmlDocment.SelectSingleNode("//tab[@name='jc']/button[@id='btnxinci']/@route");
+                var node = SysConfigInfo.SysConfigXmlDocument.SelectSingleNode("//tab[@name='jc']/button[@id='btnxinci']/@route");
                 if (node != null)
                 {
                     route = node.Value;
@@ -379,7 +379,7 @@ namespace MelroVik
             if (!string.IsNullOrEmpty(SysConfigInfo.StrSystemIP))
             {
                 string route = string.Empty;
-                var node = SysConfigInfo.SysConfigXmlDocment.SelectSingleNode("//tab[@name='pb']/button[@id='btnxzmb']/@route");
+                var node = SysConfigInfo.SysConfigXmlDocument.SelectSingleNode("//tab[@name='pb']/button[@id='btnxzmb']/@route");
                 if (node != null)
                 {
                     route = node.Value;
@@ -395,7 +395,7 @@ namespace MelroVik
             if (!string.IsNullOrEmpty(SysConfigInfo.StrSystemIP))
             {
                 string route = string.Empty;
-                var node = SysConfigInfo.SysConfigXmlDocment.SelectSingleNode("//item[@id='middlecommon']/@value");
+                var node = SysConfigInfo.SysConfigXmlDocument.SelectSingleNode("//item[@id='middlecommon']/@value");
                 if (node != null)
                 {
                     route = node.Value;
@@ -631,7 +631,7 @@ namespace MelroVik
                     // ignored, which means every log file is written.
                     if (string.IsNullOrEmpty(_logType))
                     {
-                        var node = SysConfigInfo.SysConfigXmlDocment.SelectSingleNode("//item[@id='logconfig']/@record");
+                        var node = SysConfigInfo.SysConfigXmlDocument.SelectSingleNode("//item[@id='logconfig']/@record");
                         if (node != null)
                         {
                             //设置全局变量
@@ -764,7 +764,7 @@ namespace MelroVik
         public static List<string> ZWMBListNoSave = new List<string>();
 
  
-        public static List<string> TaskPannelListHistory = new List<string>();
+        public static List<string> TaskPanelListHistory = new List<string>();
 
         /// <summary>
         /// 是否有自己添加的文档

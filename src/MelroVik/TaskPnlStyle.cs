@@ -445,9 +445,9 @@ namespace MelroVik
                 // without duplicates in the history.
                 if (SysConfigInfo.ZWMBListNoSave != null)
                 {
-                    if (!SysConfigInfo.TaskPannelListHistory.Contains(SysConfigInfo.GetGuidDStr()))
+                    if (!SysConfigInfo.TaskPanelListHistory.Contains(SysConfigInfo.GetGuidDStr()))
                     {
-                        SysConfigInfo.TaskPannelListHistory.Add(SysConfigInfo.GetGuidDStr());
+                        SysConfigInfo.TaskPanelListHistory.Add(SysConfigInfo.GetGuidDStr());
                     }
                     SysConfigInfo.ZWMBListNoSave.Remove(SysConfigInfo.GetGuidDStr());
                 }
@@ -466,12 +466,12 @@ namespace MelroVik
                 }
                 object path = SysConfigInfo.TempUpdate2FilePath + fileName;
                 object opt = System.Reflection.Missing.Value;
-                object fileForamt = Microsoft.Office.Interop.Word.WdSaveFormat.wdFormatDocumentDefault;
+                object fileFormat = Microsoft.Office.Interop.Word.WdSaveFormat.wdFormatDocumentDefault;
                 // FullName must be read before SaveAs, because SaveAs points the document at the
                 // new path. The old path is the key used to move the DicStylePageList entry.
                 string oldfilePath = wordDoc.FullName;
                 SysConfigInfo.AddDebugLog("TaskStyle.GetUpdateTemplate---savepath=" + path + "  oldfilePath=" + oldfilePath);
-                wordDoc.SaveAs(ref path, ref fileForamt, ref opt, ref opt, ref opt, ref opt, ref opt, ref opt, ref opt, ref opt, ref opt, ref opt, ref opt, ref opt, ref opt, ref opt);
+                wordDoc.SaveAs(ref path, ref fileFormat, ref opt, ref opt, ref opt, ref opt, ref opt, ref opt, ref opt, ref opt, ref opt, ref opt, ref opt, ref opt, ref opt, ref opt);
                 Dictionary<string, string> stylePageLists = new Dictionary<string, string>();
                 // On a hit, the existing entry is moved from the old path to the saved path. On a
                 // miss, TryGetValue leaves null, so a new map is built that records the old path
@@ -509,7 +509,7 @@ namespace MelroVik
                 fileStream.Close();
                 fileStream.Dispose();
                 MultipartForm form = new MultipartForm();
-                form.AddFlie("file", tempname, fileBytes, fileBytes.Length, Path.GetExtension(currentFilePath));
+                form.AddFile("file", tempname, fileBytes, fileBytes.Length, Path.GetExtension(currentFilePath));
                 string urlput = SysConfigInfo.StrSystemIP + "/docty/styleSet/file/userTemplate?token=" + SysConfigInfo.StrSystemToken + "&filename=" + tempname + "&filetype=" + Path.GetExtension(currentFilePath) + "&tempId=" + tmplateId;
                 // The server's reply is returned to the calling script. On any failure the method
                 // shows the message and returns an empty string.
