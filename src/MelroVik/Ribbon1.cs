@@ -70,11 +70,11 @@ namespace MelroVik
                             tempId = strtmSplit[3].Replace("data:tmplId:", "");
                             // Only the exact text "true" counts as true. Any other spelling sets
                             // TemplateIsUse to false.
-                            TemplateIsUse = strtmSplit[4].Replace("isUser:", "")== "true" ? true : false;
+                            TemplateIsUse = strtmSplit[4].Replace("isUser:", "") == "true";
                             defaultTempId = tempId + "|" + TemplateIsUse;
                         }
                     }
-                    catch (Exception ex) { }                   
+                    catch (Exception) { }                   
 
                 }
                 return tempId;
@@ -838,31 +838,28 @@ namespace MelroVik
                         FDoc.Write(data, 0, data.Length);
                         FDoc.Close();
                     }
-                    bool ReadOnly = true;
                     // open this file
                     try
                     {
                         object pathOpen = showDocFileName;
-                        object isVisible = ReadOnly;
-                        object missing1 = System.Reflection.Missing.Value;
+                        object isVisible = true;
                         Globals.ThisAddIn.Application.Documents.Open(
-                        ref pathOpen, ref missing1, ref missing1, ref missing1, ref missing1,
-                        ref missing1, ref missing1, ref missing1, ref missing1, ref missing1,
-                        ref missing1, ref isVisible, ref missing1, ref missing1, ref missing1,
-                        ref missing1);
+                        ref pathOpen, ref missing, ref missing, ref missing, ref missing,
+                        ref missing, ref missing, ref missing, ref missing, ref missing,
+                        ref missing, ref isVisible, ref missing, ref missing, ref missing,
+                        ref missing);
                     }
                     catch (Exception ex)
                     {
                         SysConfigInfo.AddErrorLog("OpenFileError!" + ex.Message + " " + ex.ToString());
                         object pathOpen = showDocFileName;
-                        object isVisible = ReadOnly;
-                        object missing1 = System.Reflection.Missing.Value;
+                        object isVisible = true;
                         object openAndRepair = true;
                         object revert = true;
                         Globals.ThisAddIn.Application.Documents.Open(
-                        ref pathOpen, ref missing1, ref missing1, ref missing1, ref missing1,
-                        ref missing1, ref revert, ref missing1, ref missing1, ref missing1,
-                        ref missing1, ref isVisible, ref openAndRepair, ref missing1, ref missing1, ref missing1);
+                        ref pathOpen, ref missing, ref missing, ref missing, ref missing,
+                        ref missing, ref revert, ref missing, ref missing, ref missing,
+                        ref missing, ref isVisible, ref openAndRepair, ref missing, ref missing, ref missing);
                     }
                 }
                 catch (Exception ex)

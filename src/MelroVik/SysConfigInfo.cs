@@ -138,8 +138,7 @@ namespace MelroVik
                 }
                 else
                 {
-                    string token = gettoken();
-                    return token;
+                    return gettoken();
                 }
             }
         }
@@ -583,8 +582,7 @@ namespace MelroVik
         /// </summary>
         public static string CreateID()
         {
-            var token = System.Guid.NewGuid().ToString("N").Substring(0, 19);
-            return token;
+            return System.Guid.NewGuid().ToString("N").Substring(0, 19);
         }
 
         #region docid

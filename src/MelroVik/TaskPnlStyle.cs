@@ -188,7 +188,7 @@ namespace MelroVik
                     }
                     else
                     {
-                        wordTmpDoc = (Microsoft.Office.Interop.Word.Document)(object)SysConfigInfo.WordTemplateDoc;
+                        wordTmpDoc = (Microsoft.Office.Interop.Word.Document)SysConfigInfo.WordTemplateDoc;
                     }
                 }
 
